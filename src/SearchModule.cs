@@ -1,7 +1,8 @@
 using Browser.Infrastructure;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Search.ViewModels;
 
 namespace Search

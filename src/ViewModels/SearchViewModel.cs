@@ -3,7 +3,7 @@ using System.ComponentModel;
 using Browser.Infrastructure;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Models;
 using Models.Classification;
 
