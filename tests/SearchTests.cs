@@ -27,6 +27,7 @@ namespace Search.ViewModels.Tests
 		public void TickNarrowsOtherTree()
 		{
 			Node(ClassificationName.Source, "INSEE").IsSelected = true;
+			Node(ClassificationName.Geography, "Japan").IsSelected = true;
 			_viewModel.UpdateVisibility(ClassificationName.Geography);
 			Assert.True(Node(ClassificationName.Geography, "France").IsVisible);
 			Assert.False(Node(ClassificationName.Geography, "Germany").IsVisible);
