@@ -12,9 +12,9 @@ namespace Search
         private readonly IUnityContainer _container;
         private readonly IRegionManager _regionManager;
 
-        public SearchModule(IUnityContainer containter, IRegionManager regionManager)
+        public SearchModule(IUnityContainer container, IRegionManager regionManager)
         {
-            _container = containter;
+            _container = container;
             _regionManager = regionManager;
         }
 
