@@ -28,7 +28,7 @@ namespace Search
 
             // Resolving here builds the view model eagerly, which loads the classification trees
             // before the region shows the view.
-            var view = _container.Resolve<ISearchViewModel>();
+            _container.Resolve<ISearchViewModel>();
 
             _regionManager.RegisterViewWithRegion(RegionNames.SearchRegion, typeof(ISearchView));
         }
