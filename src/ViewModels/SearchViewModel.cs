@@ -42,7 +42,7 @@ namespace Search.ViewModels
                     _search = value;
                     // Every assigned model gets this handler, so any property change re-evaluates
                     // CanSearch; a replaced model keeps its subscription too.
-                    Search.PropertyChanged += SearchViewViewModelPropertyChanged;
+                    Search.PropertyChanged += SearchPropertyChanged;
                     OnPropertyChanged("Search");
                 }
             }
@@ -112,7 +112,7 @@ namespace Search.ViewModels
                 Search.Keyword = "Type your keyword";
         }
 
-        private void SearchViewViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void SearchPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             SearchCommand.RaiseCanExecuteChanged();
         }
